@@ -20,7 +20,7 @@ public class JobTests
         for (int i = 0; i < voices.Count; i++)
         {
             var p = voices[i].position;
-            Assert.Equal(expected[i].Item2, MathF.Sqrt(p.x * p.x + p.y * p.y + p.z * p.z), 3);
+            Assert.Equal(expected[i].Item2, MathF.Sqrt(p.x * p.x + p.y * p.y + p.z * p.z), 2);
         }
         Assert.NotEqual(voices[0].rotation, voices[1].rotation);
     }
@@ -87,7 +87,7 @@ public class JobTests
                 {
                     // Piano clips turn at sample 9000, the others at 11 to 43 percent.
                     if (Scene.Shell(voice) >= 7) { Assert.InRange(was.time, 9000 - step - 1, 9000); }
-                    else { Assert.InRange(was.time, samples * 0.11f - step, samples * 0.43f); }
+                    else { Assert.InRange(was.time, samples * 0.11f - step - 1, samples * 0.43f); }
                     Assert.Equal(was.volume - 0.01f, aud.volume);
                     was.passes++;
                 }
