@@ -26,6 +26,7 @@ public class v5_poly_pad_concentric_automatic : MonoBehaviour
     float oneHertz = 0.00022636726f, threeQuartersHertz;
     Vector3 thisPos;
     Color thisColor;
+    float thisVolume;
     float thisPosX,thisPosY,thisPosZ;
     Vector3 thisSize;
 
@@ -100,6 +101,7 @@ public class v5_poly_pad_concentric_automatic : MonoBehaviour
         if(aud1.clip == sound8) { aud1.pitch = UnityEngine.Random.Range(0.5f - threeQuartersHertz, 1 - threeQuartersHertz); }
         
         aud1.volume = UnityEngine.Random.Range(volumeMin, volumeMax);
+        thisVolume = aud1.volume;
         // Doppler is off, presumably so the moving listener does not bend the pitch; linear
         // rolloff reaches silence at 200 units.
         aud1.spatialize = true; aud1.spatialBlend = 1.0f; aud1.dopplerLevel = 0; aud1.rolloffMode = AudioRolloffMode.Linear; aud1.minDistance = 1.0f; aud1.maxDistance = 200.0f; aud1.reverbZoneMix = 1.0f;
@@ -158,8 +160,8 @@ public class v5_poly_pad_concentric_automatic : MonoBehaviour
 
     void Update()
     {
-        // Playback has ended, so the colour is restored and the object can be triggered again.
-        if(!aud1.isPlaying && (myRenderer.material.color != thisColor)) { myRenderer.material.color = thisColor; triggerSwitch = false; }
+        // Playback has ended, so the colour and volume are restored and the object can be triggered again.
+        if(!aud1.isPlaying && (myRenderer.material.color != thisColor)) { myRenderer.material.color = thisColor; aud1.volume = thisVolume; triggerSwitch = false; }
 
         // stuck in a loop
         if(aud1.isPlaying)

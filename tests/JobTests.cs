@@ -108,9 +108,10 @@ public class JobTests
     {
         var roots = Program.BuildScene();
         Engine.Run(0.1f, roots);
-        var colours = Scene.Voices(roots).ToDictionary(v => v, v => v.GetComponent<Renderer>().material.color);
+        var starts = Scene.Voices(roots).ToDictionary(v => v, v => (v.GetComponent<Renderer>().material.color, v.GetComponent<AudioSource>().volume));
         var log = Scene.Log(() => Engine.Run(760, roots));
-        Assert.All(colours, c => Assert.True(c.Key.GetComponent<AudioSource>().isPlaying || c.Key.GetComponent<Renderer>().material.color == c.Value));
+        // Colour and volume are back to where they started.
+        Assert.All(starts, c => Assert.True(c.Key.GetComponent<AudioSource>().isPlaying || (c.Key.GetComponent<Renderer>().material.color, c.Key.GetComponent<AudioSource>().volume) == c.Value));
         Assert.True(log.Length > 140);
         Assert.Contains(log.GroupBy(l => l.Split("sound")[0]), g => g.Count() == 2);
     }
