@@ -96,8 +96,8 @@ public class v5_poly_pad_concentric_automatic : MonoBehaviour
         if((aud1.clip == sound7) || (aud1.clip == sound8) || (aud1.clip == sound9)) { clipLengthStart = 9000; }
         
         aud1.pitch = UnityEngine.Random.Range(0.0625f - threeQuartersHertz, 1 - threeQuartersHertz);
-        if(aud1.clip == sound5) { aud1.pitch = (float)cosmicOctaves[UnityEngine.Random.Range(0,cosmicOctaves.Length)]; }
-        if(aud1.clip == sound7) { aud1.pitch = (float)cosmicOctaves[UnityEngine.Random.Range(0,cosmicOctaves.Length)]; }
+        if(aud1.clip == sound5) { aud1.pitch = cosmicOctaves[UnityEngine.Random.Range(0,cosmicOctaves.Length)]; }
+        if(aud1.clip == sound7) { aud1.pitch = cosmicOctaves[UnityEngine.Random.Range(0,cosmicOctaves.Length)]; }
         if(aud1.clip == sound8) { aud1.pitch = UnityEngine.Random.Range(0.5f - threeQuartersHertz, 1 - threeQuartersHertz); }
         
         aud1.volume = UnityEngine.Random.Range(volumeMin, volumeMax);
