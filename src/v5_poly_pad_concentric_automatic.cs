@@ -55,7 +55,7 @@ public class v5_poly_pad_concentric_automatic : MonoBehaviour
         sound1 = (AudioClip)Resources.Load("Sounds/v5_poly_pad14_C#4"); sound2 = (AudioClip)Resources.Load("Sounds/v5_poly_pad13_C#5"); sound3 = (AudioClip)Resources.Load("Sounds/v5_poly_pad3_C#4"); sound4 = (AudioClip)Resources.Load("Sounds/v5_poly_pad12_C#5"); sound5 = (AudioClip)Resources.Load("Sounds/v5_poly_pad6_bass_C#1"); sound6 = (AudioClip)Resources.Load("Sounds/rain"); sound7 = (AudioClip)Resources.Load("Sounds/GrandPianoC#1"); sound8 = (AudioClip)Resources.Load("Sounds/GrandPianoC#5"); sound9 = (AudioClip)Resources.Load("Sounds/GrandPianoPadC#5");
         
         // Name matching uses IndexOf, so a name such as "sphere10_0" would match "sphere1" too;
-        // with no match the clip stays null and line 76 throws.
+        // with no match the clip stays null and reading its samples for the loop points throws.
         if(gameObject.name.IndexOf("sphere1") != -1) { aud1.clip = sound1; }
         if(gameObject.name.IndexOf("sphere2") != -1) { aud1.clip = sound2; }
         if(gameObject.name.IndexOf("sphere3") != -1) { aud1.clip = sound3; }
